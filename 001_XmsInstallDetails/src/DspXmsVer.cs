@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using IBM.XMS;
 
 namespace XmsInstallDetails
@@ -104,6 +105,12 @@ namespace XmsInstallDetails
 			}
 		}
 
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static Exception NewXMSException(string message)
+		{
+			return new XMSException(message);
+		}
+
 		/// <summary>
 		/// Prints the xms version information to the standard output
 		/// </summary>
@@ -112,8 +119,9 @@ namespace XmsInstallDetails
 			try
 			{
 				// Creating an XMS type forces its assembly to load, so a missing library surfaces
-				// as an exception caught below.
-				XMSException ex = new XMSException("dummy"); // to make sure that an xms assembly is loaded.
+				// as an exception caught below; it is created in a method of its own so that
+				// this one still compiles without the library.
+				Exception ex = NewXMSException("dummy"); // to make sure that an xms assembly is loaded.
 				Assembly assembly = Assembly.GetAssembly(ex.GetType());
 				if(assembly != null)
 				{

@@ -1,0 +1,43 @@
+using System.IO;
+using Xunit;
+
+namespace Tests
+{
+	public class DspXmsVerTests
+	{
+		const string All = "Name:        IBM Message Service Client for .NET (XMS .NET)\n"
+			+ "Version:     8.0.0.0\nCMVC Level:  p800-L261213\nBuild Type:  Production\n\n";
+
+		[Fact]
+		public void PrintsAllFieldsByDefault()
+		{
+			Assert.Equal(All, Mono.Run(Mono.Exe("DspXmsVer.exe"), ""));
+		}
+
+		[Theory]
+		[InlineData("-b -f5", "IBM Message Service Client for .NET (XMS .NET)\np800-L261213\n\n")]
+		[InlineData("-b -f 3", "IBM Message Service Client for .NET (XMS .NET)\n8.0.0.0\n\n")]
+		public void PrintsMaskedFieldsWithoutTitles(string args, string expected)
+		{
+			Assert.Equal(expected, Mono.Run(Mono.Exe("DspXmsVer.exe"), args));
+		}
+
+		[Theory]
+		[InlineData("-f x")]
+		[InlineData("-f")]
+		public void BadOrMissingMaskShowsAllFields(string args)
+		{
+			Assert.Equal(All, Mono.Run(Mono.Exe("DspXmsVer.exe"), args));
+		}
+
+		[Fact]
+		public void ReportsMissingLibrary()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(dir);
+			File.Copy(Mono.Exe("DspXmsVer.exe"), Path.Combine(dir, "DspXmsVer.exe"));
+			Assert.Equal("XMS components not installed\n\n", Mono.Run(Path.Combine(dir, "DspXmsVer.exe"), ""));
+			Directory.Delete(dir, true);
+		}
+	}
+}
