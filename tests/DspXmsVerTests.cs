@@ -8,26 +8,15 @@ namespace Tests
 		const string All = "Name:        IBM Message Service Client for .NET (XMS .NET)\n"
 			+ "Version:     8.0.0.0\nCMVC Level:  p800-L261213\nBuild Type:  Production\n\n";
 
-		[Fact]
-		public void PrintsAllFieldsByDefault()
-		{
-			Assert.Equal(All, Mono.Run(Mono.Exe("DspXmsVer.exe"), ""));
-		}
-
 		[Theory]
+		[InlineData("", All)]
+		[InlineData("-f x", All)]
+		[InlineData("-f", All)]
 		[InlineData("-b -f5", "IBM Message Service Client for .NET (XMS .NET)\np800-L261213\n\n")]
 		[InlineData("-b -f 3", "IBM Message Service Client for .NET (XMS .NET)\n8.0.0.0\n\n")]
-		public void PrintsMaskedFieldsWithoutTitles(string args, string expected)
+		public void PrintsSelectedFields(string args, string expected)
 		{
 			Assert.Equal(expected, Mono.Run(Mono.Exe("DspXmsVer.exe"), args));
-		}
-
-		[Theory]
-		[InlineData("-f x")]
-		[InlineData("-f")]
-		public void BadOrMissingMaskShowsAllFields(string args)
-		{
-			Assert.Equal(All, Mono.Run(Mono.Exe("DspXmsVer.exe"), args));
 		}
 
 		[Fact]
