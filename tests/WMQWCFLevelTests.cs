@@ -10,6 +10,7 @@ namespace Tests
 		[Theory]
 		[InlineData("", All)]
 		[InlineData("-f", All)]
+		[InlineData("-f 99999999999", All)]
 		[InlineData("-b -f 5", "WCF Custom Channel\np900-L261213A\n\n")]
 		public void PrintsSelectedFields(string args, string expected)
 		{

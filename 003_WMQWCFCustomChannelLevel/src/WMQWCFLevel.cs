@@ -152,12 +152,12 @@ namespace WMQWCFCustomChannelLevel
               }
               try
               {
-                // Only a FormatException falls back to the default mask. A value too large for an
-                // int raises OverflowException, which is not caught here. A negative value keeps
-                // all four low bits set, so every field is shown.
+                // A FormatException, or an OverflowException for a value too large for an int,
+                // falls back to the default mask. A negative value keeps all four low bits set, so
+                // every field is shown.
                 fields = Convert.ToInt32(intString);
               }
-              catch (FormatException)
+              catch (Exception e) when (e is FormatException || e is OverflowException)
               {
                 // A malformed -f value still counts as specified, so the mask is left at its
                 // default here rather than being reset later.
