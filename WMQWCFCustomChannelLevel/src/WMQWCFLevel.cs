@@ -22,10 +22,10 @@ namespace WMQWCFCustomChannelLevel
     /// </summary>
     private static readonly string[] TITLES =
     {
-      "Name:        ",
-      "Version:     ",
-      "CMVC Level:  ",
-      "Build Type:  "
+      NAME_TITLE,
+      VERSION_TITLE,
+      CMVCLEVEL_TITLE,
+      BUILDTYPE_TITLE
     };
 
     /// <summary>
@@ -287,11 +287,10 @@ namespace WMQWCFCustomChannelLevel
               string value_ =
                 ((AssemblyDescriptionAttribute)attributes[0]).Description;
               if (value_ != null
-                  && value_.Length >= 25)
+                  && value_.Length >= CMVCLEVEL_START + CMVCLEVEL_LENGTH)
               {
-                // 12 + 13 = 25, so the length check above is exactly what keeps this Substring in
-                // range. A shorter description falls through to the placeholder instead of
-                // throwing.
+                // The length check above is exactly what keeps this Substring in range. A shorter
+                // description falls through to the placeholder instead of throwing.
                 string cmvcLevel =
                   value_.Substring(CMVCLEVEL_START, CMVCLEVEL_LENGTH);
                 if (trace_.EntryEnabled)
