@@ -62,11 +62,11 @@ namespace XmsInstallDetails
 				// switches are ignored.
 				if (arg.StartsWith("-") && arg.Length > 1)
 				{
-					if (arg.ToCharArray()[1] == 'b')
+					if (arg[1] == 'b')
 					{
 						withTitles = false;
 					}
-					else if (arg.ToCharArray()[1] == 'f')
+					else if (arg[1] == 'f')
 					{
 						gotFieldsFlag = true;
 						String fieldstr = null;
